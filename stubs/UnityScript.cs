@@ -1,0 +1,17 @@
+// Stand-in for two pieces of Unity's UnityScript and Boo runtime that the scripts name:
+// UnityScript.Lang.UnityBuiltins.parseInt and the namespace Boo.Lang.Runtime. It is not Unity's code.
+namespace UnityScript.Lang
+{
+	public static class UnityBuiltins
+	{
+		// Reads a whole number, as the scripts read maze numbers from scene names and saved settings.
+		public static int parseInt(string value)
+		{
+			return int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
+	}
+}
+
+namespace Boo.Lang.Runtime
+{
+}
