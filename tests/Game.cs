@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the program as a player would (the main menu first), then drives its frames.
+static class Game
+{
+	public static StringWriter output;
+
+	public static void Start(string scene, bool android = false)
+	{
+		output = new StringWriter();
+		Console.SetOut(output);
+		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1f;
+		Input.axes.Clear();
+		Input.acceleration = Vector3.zero;
+		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Application.hasQuit = false;
+		MainMenuScript.GameIsRunningOnAndroid = false;
+		MediationControllerScript.MediationPlugin = null;
+		if (PlayGameServices.isSignedIn()) PlayGameServices.signOut();
+		Player.Load("Main");
+		if (scene != "Main") Player.Load(scene);
+		Player.Frame();
+	}
+
+	public static GUI.Item Drawn(string style) { return GUI.drawn.Last(i => i.style == style); }
+
+	public static bool Shows(string text) { return GUI.drawn.Any(i => i.content.Contains(text)); }
+
+	public static void Click(string style)
+	{
+		Rect r = Drawn(style).rect;
+		Player.Click(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	public static void Wait(int frames) { for (int i = 0; i < frames; i++) Player.Frame(); }
+
+	// Runs frames until the condition holds; the number of frames it took.
+	public static int Until(Func<bool> condition, int most = 1000)
+	{
+		for (int i = 1; i <= most; i++)
+		{
+			Player.Frame();
+			if (condition()) return i;
+		}
+		throw new Xunit.Sdk.XunitException("condition not met in " + most + " frames");
+	}
+
+	public static GameObject Object(string name) { return Player.Find(name); }
+
+	public static string Level { get { return Application.loadedLevelName; } }
+}
