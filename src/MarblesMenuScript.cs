@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Menu screen that draws a back button returning to MainMenu.
+/// Menu screen that draws a back button returning to the main menu.
 /// </summary>
 public class MarblesMenuScript : MonoBehaviour {
 public Texture BackgroundImage;
@@ -28,7 +28,7 @@ void OnGUI()
 	// The button has an empty label, so only the style's textures show.
 	if (GUI.Button(new Rect(sw*0.7f, sh*0.74f, sw*ButtonWidth, sh*ButtonHeight), "", MenuButtonBackStyle))
 			{
-				Application.LoadLevel("MainMenu");
+				Application.LoadLevel("Main");
 		}
 }
 }
