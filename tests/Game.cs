@@ -30,13 +30,14 @@ static class Game
 		Player.Frame();
 	}
 
-	public static GUI.Item Drawn(string style) { return GUI.drawn.Last(i => i.style == style); }
+	// The last control drawn with this style, or showing this texture.
+	public static GUI.Item Drawn(string name) { return GUI.drawn.Last(i => i.style == name || i.content == name); }
 
 	public static bool Shows(string text) { return GUI.drawn.Any(i => i.content.Contains(text)); }
 
-	public static void Click(string style)
+	public static void Click(string name)
 	{
-		Rect r = Drawn(style).rect;
+		Rect r = Drawn(name).rect;
 		Player.Click(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
