@@ -41,6 +41,13 @@ static class Game
 		Player.Click(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
+	// Clicks, then runs a frame so that GUI.drawn shows what the click changed.
+	public static void ClickAndDraw(string name)
+	{
+		Click(name);
+		Player.Frame();
+	}
+
 	public static void Wait(int frames) { for (int i = 0; i < frames; i++) Player.Frame(); }
 
 	// Runs frames until the condition holds; the number of frames it took.

@@ -8,10 +8,8 @@ public class GooglePlusTests
 {
 	static void SignIn()
 	{
-		Game.Click("MenuButtonSignInStyle");
-		Game.Wait(1);
-		Game.Click("SkinSignOutTable.button");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonSignInStyle");
+		Game.ClickAndDraw("SkinSignOutTable.button");
 	}
 
 	static string[] Labels(string style)
@@ -24,12 +22,10 @@ public class GooglePlusTests
 	{
 		Game.Start("GooglePlus");
 		Assert.True(Game.Shows("To see the achievements table, you need to be signed in Google+."));
-		Game.Click("MenuButtonLeaderboardsStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonLeaderboardsStyle");
 		Assert.True(Game.Shows("To see the leaderboard tables, you need to be signed in Google+."));
 		Assert.Contains("loadScoresFailedEvent", Game.output.ToString());
-		Game.Click("MenuButtonSignInStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonSignInStyle");
 		Assert.Equal(new[] { "Not signed in." }, Labels("SkinSignOutHeader.label"));
 		Assert.Equal(new[] { "You are not signed in Google+." }, Labels("SkinSignOutTable.label"));
 		Assert.NotNull(Game.Drawn("SkinSignOutTable.button"));
@@ -43,8 +39,7 @@ public class GooglePlusTests
 		Assert.True(PlayGameServices.isSignedIn());
 		Assert.Equal(new[] { "Local Player" }, Labels("SkinSignOutHeader.label"));
 		Assert.StartsWith("You are signed in to Google Play Game Services.", Labels("SkinSignOutTable.label")[0]);
-		Game.Click("SkinSignOutTable.button");
-		Game.Wait(1);
+		Game.ClickAndDraw("SkinSignOutTable.button");
 		Assert.Equal(new[] { "Not signed in." }, Labels("SkinSignOutHeader.label"));
 		Assert.Contains("authenticationSucceededEvent: Local Player", Game.output.ToString());
 		Assert.Contains("userSignedOutEvent", Game.output.ToString());
@@ -55,8 +50,7 @@ public class GooglePlusTests
 	{
 		Game.Start("GooglePlus");
 		SignIn();
-		Game.Click("MenuButtonAchievementsStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonAchievementsStyle");
 		Assert.Equal(new[] { "Achievement progress     50.0%    1/2" }, Labels("SkinAchievementsProgress.label"));
 		Assert.Equal(new[] { "TextureAchievementUnLocked", "TextureAchievementLocked" }, GUI.drawn.Where(i => i.kind == "DrawTexture").Select(i => i.content));
 		Assert.Equal(new[] { "First Maze", "Finish your first maze.", "Maze Master", "Finish all 45 mazes." }, Labels("SkinAchievementsTable.label"));
@@ -67,15 +61,12 @@ public class GooglePlusTests
 	{
 		Game.Start("GooglePlus");
 		SignIn();
-		Game.Click("MenuButtonLeaderboardsStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonLeaderboardsStyle");
 		Assert.Equal(new[] { "Public" }, Labels("SkinLeaderboardsMenu.label"));
 		Assert.Equal(new[] { "1.", "Ada", "3400", "2.", "Ben", "2100", "3.", "Local Player", "1200" }, Labels("SkinLeaderboardTable.label"));
-		Game.Click("MenuButtonProgressBarRightStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonProgressBarRightStyle");
 		Assert.Equal(new[] { "My circles" }, Labels("SkinLeaderboardsMenu.label"));
-		Game.Click("MenuButtonProgressBarLeftStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonProgressBarLeftStyle");
 		Assert.Equal(new[] { "Public" }, Labels("SkinLeaderboardsMenu.label"));
 		Assert.Equal(3, Game.output.ToString().Split('\n').Count(l => l == "loadScoresSucceededEvent"));
 	}
@@ -86,14 +77,11 @@ public class GooglePlusTests
 		Game.Start("GooglePlus");
 		SignIn();
 		Player.Command("offline");
-		Game.Click("MenuButtonAchievementsStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonAchievementsStyle");
 		Assert.Equal(new[] { "Could not connect to the Internet." }, Labels("SkinAchievementsTable.label"));
-		Game.Click("MenuButtonLeaderboardsStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonLeaderboardsStyle");
 		Assert.Equal(new[] { "Could not connect to the Internet." }, Labels("SkinLeaderboardTable.label"));
-		Game.Click("MenuButtonSignInStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonSignInStyle");
 		Assert.Equal(new[] { "No connection." }, Labels("SkinSignOutHeader.label"));
 		Assert.Equal(new[] { "Could not connect to the Internet." }, Labels("SkinSignOutTable.label"));
 	}

@@ -7,11 +7,11 @@ public class MainMenuTests
 	public void Buttons_do_what_they_say()
 	{
 		Game.Start("Main");
-		Game.Click("MenuButtonCreditsStyle");
-		Game.Wait(1);
+		Player.Command("show");
+		Assert.Contains("Button 240,197 160x67 \"\" MenuButtonPlayStyle\n", Game.output.ToString());
+		Game.ClickAndDraw("MenuButtonCreditsStyle");
 		Assert.True(Game.Shows("Programming and design"));
-		Game.Click("SkinCreditsWindow.button");
-		Game.Wait(1);
+		Game.ClickAndDraw("SkinCreditsWindow.button");
 		Assert.DoesNotContain(GUI.drawn, i => i.kind == "Window");
 
 		Game.Click("MenuButtonRateStyle");

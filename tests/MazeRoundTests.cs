@@ -145,8 +145,11 @@ public class MazeRoundTests
 		Assert.Equal(0f, O("Marble").transform.position.x);
 		Player.Command("touch 0 Began 400 300 0 0");
 		Game.Wait(30);
-		Assert.True(O("Marble").transform.position.x > 0f);
-		Assert.Equal(0f, O("Marble").transform.position.z);
+		Vector3 marble = O("Marble").transform.position;
+		Assert.True(marble.x > 0f && marble.z == 0f);
+		Assert.Equal(new Vector3(marble.x + 0.06f, 0f, -0.06f), O("MarbleShadow").transform.position);
+		Assert.Equal(marble, O("MarbleEdgeSmootherer").transform.position);
+		Assert.True(Audio("Marble", "AudioSourceMarbleRolling").volume > 0f);
 	}
 
 	[Fact]

@@ -11,8 +11,7 @@ public class MenuScreenTests
 
 	static void OpenMazes()
 	{
-		Game.Click("MenuButtonMazesStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonMazesStyle");
 	}
 
 	[Fact]
@@ -29,8 +28,7 @@ public class MenuScreenTests
 		}
 		Assert.Equal(Enumerable.Range(37, 9).Select(n => n.ToString()), MazeButtons());
 		Assert.NotNull(Game.Drawn("MenuButtonRightGrayStyle"));
-		Game.Click("MenuButtonLeftStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonLeftStyle");
 		Assert.Equal("25", MazeButtons()[0]);
 
 		Game.Click("MenuButtonBackStyle");
@@ -57,8 +55,7 @@ public class MenuScreenTests
 		Player.Click(maze2.x + maze2.width / 2, maze2.y + 5);
 		Game.Wait(1);
 		Assert.True(Game.Shows("You need to complete all the previous mazes"));
-		Game.Click("ButtonNoticeOkStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("ButtonNoticeOkStyle");
 		Assert.False(Game.Shows("You need to complete all the previous mazes"));
 		Player.Click(maze2.x - 60, maze2.y + 5);
 		Assert.Equal("1", Game.Level);
@@ -70,8 +67,7 @@ public class MenuScreenTests
 		Player.Click(mazes[6].x + mazes[6].width / 2, mazes[6].y + mazes[6].height / 2);
 		Game.Wait(1);
 		Assert.True(Game.Shows("You need to complete all the previous mazes"));
-		Game.Click("ButtonNoticeOkStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("ButtonNoticeOkStyle");
 		Player.Click(mazes[5].x + mazes[5].width / 2, mazes[5].y + mazes[5].height / 2);
 		Assert.Equal("6", Game.Level);
 	}
@@ -125,12 +121,10 @@ public class MenuScreenTests
 		Assert.Equal("Main", Game.Level);
 
 		Result("45", 10f);
-		Game.Click("MenuButtonNextStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("MenuButtonNextStyle");
 		Assert.Equal("Result", Game.Level);
 		Assert.True(Game.Shows("You have completed all the mazes!"));
-		Game.Click("ButtonNoMoreMazesOkStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("ButtonNoMoreMazesOkStyle");
 		Assert.False(Game.Shows("You have completed all the mazes!"));
 	}
 
@@ -142,8 +136,7 @@ public class MenuScreenTests
 		Assert.False(Game.Shows("please rate it"));
 		Result("20", 10f);
 		Assert.True(Game.Shows("please rate it"));
-		Game.Click("ButtonRateAppNotNowStyle");
-		Game.Wait(1);
+		Game.ClickAndDraw("ButtonRateAppNotNowStyle");
 		Assert.False(Game.Shows("please rate it"));
 
 		Game.Start("Main");
