@@ -46,13 +46,14 @@ public static class Physics
 	static void Contact(GameObject marble, object other, bool inside, Vector3 normal)
 	{
 		GameObject solid = other as GameObject;
+		Transform solidTransform = solid != null ? solid.transform : null;
 		Collider collider = solid != null ? solid.GetComponent<Collider>() : null;
 		bool trigger = collider != null && collider.isTrigger;
 		if (!inside)
 		{
 			if (touching.Remove((marble, other)) && !trigger)
 			{
-				Player.Send(marble, "OnCollisionExit", new Collision { transform = solid != null ? solid.transform : null });
+				Player.Send(marble, "OnCollisionExit", new Collision { transform = solidTransform });
 				if (solid != null) Player.Send(solid, "OnCollisionExit", new Collision { rigidbody = marble.rigidbody, transform = marble.transform });
 			}
 			return;
@@ -67,7 +68,7 @@ public static class Physics
 		Vector3 before = body.velocity;
 		float along = before.x * normal.x + before.z * normal.z;
 		if (along < 0f) body.velocity = before - normal * (2f * along);
-		Player.Send(marble, "OnCollisionEnter", new Collision { transform = solid != null ? solid.transform : null, relativeVelocity = before });
+		Player.Send(marble, "OnCollisionEnter", new Collision { transform = solidTransform, relativeVelocity = before });
 		if (solid != null) Player.Send(solid, "OnCollisionEnter", new Collision { rigidbody = marble.rigidbody, transform = marble.transform, relativeVelocity = before });
 	}
 }

@@ -12,10 +12,12 @@ public static class Player
 	public static List<GameObject> scene = new List<GameObject>();
 	static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
-	public static IEnumerable<MonoBehaviour> Scripts()
+	public static List<MonoBehaviour> Scripts(List<GameObject> objects)
 	{
-		return scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 	}
+
+	static List<MonoBehaviour> Scripts() { return Scripts(scene); }
 
 	public static GameObject Find(string name)
 	{

@@ -30,12 +30,11 @@ public static class Scenes
 		return o;
 	}
 
-	static GameObject Hole(string name, string tag, float x, float z)
+	static void Hole(string name, string tag, float x, float z)
 	{
 		GameObject o = Shown(name, x, z);
 		o.tag = tag;
 		o.AddComponent<Collider>().isTrigger = true;
-		return o;
 	}
 
 	static GameObject Marble(string name, float z)
@@ -54,14 +53,13 @@ public static class Scenes
 		script.MarbleShadow = Shown("MarbleShadow" + suffix, 0f, marble.transform.position.z).transform;
 	}
 
-	static GameObject Bouncer(float z)
+	static void Bouncer(float z)
 	{
 		GameObject bouncer = Shown("Bouncer", -3f, z);
 		bouncer.AddComponent<Collider>();
 		GameObject top = Add("Bouncer2", -3f, z);
 		top.transform.localScale = new Vector3(1f, 0.4f, 1f);
 		bouncer.AddComponent<BouncerScript>().Bouncer2 = top.transform;
-		return bouncer;
 	}
 
 	// Odd mazes hold one marble, even mazes two; the board is y = 0 with walls at x and z = +-5.
@@ -121,8 +119,7 @@ public static class Scenes
 				Maze(maze);
 				break;
 		}
-		foreach (MonoBehaviour script in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
-			FillArt(script);
+		foreach (MonoBehaviour script in Player.Scripts(objects)) FillArt(script);
 		return objects;
 	}
 
