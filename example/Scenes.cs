@@ -62,7 +62,8 @@ public static class Scenes
 		bouncer.AddComponent<BouncerScript>().Bouncer2 = top.transform;
 	}
 
-	// Odd mazes hold one marble, even mazes two; the board is y = 0 with walls at x and z = +-5.
+	// Odd mazes hold one marble, even mazes two of mass 0.5 (WatcherScript's reset value);
+	// the board is y = 0 with walls at x and z = +-5.
 	static void Maze(int number)
 	{
 		GameObject light = Add("MainLight");
@@ -83,6 +84,7 @@ public static class Scenes
 			for (int i = 0; i < 2; i++)
 			{
 				GameObject marble = Marble("Marble" + (i + 1), i == 0 ? -2f : 2f);
+				marble.rigidbody.mass = 0.5f;
 				marbles[i] = marble.AddComponent<TwoMarblesScript>();
 				Join(marbles[i], marble, (i + 1).ToString());
 				Hole("HoleHome" + (i + 1), "HoleHome", 3f, marble.transform.position.z);

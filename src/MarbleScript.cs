@@ -112,6 +112,7 @@ void OnGUI()
 		if(GUI.Button(new Rect(sw*0.025f, sh*0.03f, sw*ButtonWidth, sh*ButtonHeight), ButtonBack, StyleButtonSFX) )
 		{
 			// RELOAD THE MAIN LEVEL
+			Time.timeScale = TimeScale;
 			Application.LoadLevel("Main");
 		}
 	

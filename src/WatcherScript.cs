@@ -61,6 +61,7 @@ public class WatcherScript : MonoBehaviour
 		
 		if (GUI.Button(new Rect(sw * 0.025f, sh * 0.03f, sw * ButtonWidth, sh * ButtonHeight), ButtonBack, StyleButtonSFX))
 		{	
+			Time.timeScale = TimeScale;
 			Application.LoadLevel("Main");
 		}
 		if (GUI.Button(new Rect(sw * 0.105f, sh * 0.03f, sw * ButtonWidth, sh * ButtonHeight), ButtonPause, StyleButtonSFX))

@@ -71,7 +71,7 @@ public class MazeRoundTests
 	}
 
 	[Fact]
-	public void Pause_and_sound_buttons()
+	public void Pause_and_sound_buttons_and_back_from_a_pause()
 	{
 		Game.Start("1");
 		Tap();
@@ -97,8 +97,16 @@ public class MazeRoundTests
 		Game.Click("MenuButtonTextureMusicOff");
 		Assert.False(Audio("Marble", "AudioSourceBackgroundMusic").mute);
 
+		// Back from a paused round: the next round still starts on the tap and rolls.
+		Game.Click("ButtonPause");
 		Game.Click("ButtonBack");
 		Assert.Equal("Main", Game.Level);
+		Game.Wait(1);
+		Game.Click("MenuButtonPlayStyle");
+		Tap();
+		Input.axes["Horizontal"] = 1f;
+		Game.Wait(5);
+		Assert.True(O("Marble").transform.position.x > 0f);
 	}
 
 	[Fact]
