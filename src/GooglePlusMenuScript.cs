@@ -309,8 +309,8 @@ public class GooglePlusMenuScript : MonoBehaviour {
 			AchievementsButtonIsPressed = false;
 			SignInButtonIsPressed = false;
 			// Zero means no leaderboard has been loaded yet, so the first click defaults to
-			// Public. Later clicks reload whichever type is current. The flag pair (true, false)
-			// always goes with the "Public" label and (false, true) with "My circles".
+			// My circles. Later clicks reload whichever type is current. The flag pair (true, false)
+			// always goes with the "My circles" label and (false, true) with "Public".
 			if (LOADED_LEADERBOARD_TYPE == 0) {
 				LOADED_LEADERBOARD_TYPE = LEADERBOARD_ISSOCIAL;
 				PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, true, false);
@@ -364,11 +364,11 @@ public class GooglePlusMenuScript : MonoBehaviour {
 			
 			if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_ISSOCIAL) {
 				SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
-				GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "Public", SkinLeaderboardsMenu.label);
+				GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "My circles", SkinLeaderboardsMenu.label);
 			}
 			else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW) {
 				SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
-				GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "My circles", SkinLeaderboardsMenu.label);
+				GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "Public", SkinLeaderboardsMenu.label);
 			}
 		}
 	}

@@ -75,6 +75,7 @@ public static class PlayGameServices
 		public string name;
 		public List<GPGAchievementMetadata> achievements;
 		public List<GPGScore> scores;
+		public List<string> circles;
 	}
 
 	static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { IncludeFields = true };
@@ -106,7 +107,8 @@ public static class PlayGameServices
 		return account != null ? new List<GPGAchievementMetadata>(account.achievements) : new List<GPGAchievementMetadata>();
 	}
 
-	// Scores are ranked by value, highest first; each shows its value.
+	// Scores are ranked by value, highest first; each shows its value. A social load keeps only the
+	// players in the local player's circles.
 	public static void loadScoresForLeaderboard(string leaderboardId, GPGLeaderboardTimeScope timeScope, bool isSocial, bool personalWindow)
 	{
 		if (account == null)
@@ -114,7 +116,7 @@ public static class PlayGameServices
 			GPGManager.loadScoresFailed(leaderboardId, "not signed in");
 			return;
 		}
-		List<GPGScore> ranked = account.scores.OrderByDescending(s => s.value)
+		List<GPGScore> ranked = account.scores.Where(s => !isSocial || account.circles.Contains(s.displayName)).OrderByDescending(s => s.value)
 			.Select((s, i) => new GPGScore { rank = i + 1, displayName = s.displayName, value = s.value, formattedScore = s.value.ToString() })
 			.ToList();
 		GPGManager.loadScoresSucceeded(ranked);

@@ -57,17 +57,18 @@ public class GooglePlusTests
 	}
 
 	[Fact]
-	public void Leaderboards_load_public_then_my_circles()
+	public void Leaderboards_load_my_circles_then_public()
 	{
 		Game.Start("GooglePlus");
 		SignIn();
 		Game.ClickAndDraw("MenuButtonLeaderboardsStyle");
+		Assert.Equal(new[] { "My circles" }, Labels("SkinLeaderboardsMenu.label"));
+		Assert.Equal(new[] { "1.", "Ben", "2100", "2.", "Local Player", "1200" }, Labels("SkinLeaderboardTable.label"));
+		Game.ClickAndDraw("MenuButtonProgressBarRightStyle");
 		Assert.Equal(new[] { "Public" }, Labels("SkinLeaderboardsMenu.label"));
 		Assert.Equal(new[] { "1.", "Ada", "3400", "2.", "Ben", "2100", "3.", "Local Player", "1200" }, Labels("SkinLeaderboardTable.label"));
-		Game.ClickAndDraw("MenuButtonProgressBarRightStyle");
-		Assert.Equal(new[] { "My circles" }, Labels("SkinLeaderboardsMenu.label"));
 		Game.ClickAndDraw("MenuButtonProgressBarLeftStyle");
-		Assert.Equal(new[] { "Public" }, Labels("SkinLeaderboardsMenu.label"));
+		Assert.Equal(new[] { "My circles" }, Labels("SkinLeaderboardsMenu.label"));
 		Assert.Equal(3, Game.output.ToString().Split('\n').Count(l => l == "loadScoresSucceededEvent"));
 	}
 
