@@ -210,9 +210,9 @@ public class ResultMenuScript : MonoBehaviour
 		{
 			PlayerPrefs.SetString("HighestMazePassed", LatestMazePlayed);
 		}
-		float @float = PlayerPrefs.GetFloat("RecordTime" + LatestMazePlayed, 100f);
-		// Strictly less, so a tie keeps the old record and a missing record (100) is replaced by
-		// any time under 100 s.
+		float @float = PlayerPrefs.GetFloat("RecordTime" + LatestMazePlayed, float.MaxValue);
+		// Strictly less, so a tie keeps the old record and a missing record is replaced by any
+		// time.
 		if (CurrentEndTime < @float)
 		{
 			PlayerPrefs.SetFloat("RecordTime" + LatestMazePlayed, CurrentEndTime);

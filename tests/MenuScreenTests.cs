@@ -98,6 +98,10 @@ public class MenuScreenTests
 		Result("7", 20f);
 		Assert.Equal(15f, PlayerPrefs.GetFloat("RecordTime7", 100f));
 		Assert.True(Game.Shows("Record time is 15.00 seconds."));
+		Result("9", 150f);
+		Result("9", 120f);
+		Assert.Equal(120f, PlayerPrefs.GetFloat("RecordTime9", 100f));
+		Assert.True(Game.Shows("Record time is 120.00 seconds."));
 
 		PlayerPrefs.SetInt("SFXOn", 0);
 		Result("7", 20f);
