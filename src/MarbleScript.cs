@@ -532,9 +532,9 @@ void OnTriggerEnter (Collider other)
 
 IEnumerator YieldAndLoadResultScene()
 {
-		// The 2 s wait is multiplied by the time scale so that a slowed-down scene still waits
-		// about the same real time.
-		yield return new WaitForSeconds (2*Time.timeScale);
+		// The 2 s wait is multiplied by the saved time scale so that a slowed-down scene still
+		// waits about the same real time, and a pause holds it.
+		yield return new WaitForSeconds (2*TimeScale);
 
 //	SAVE END TIME
 		PlayerPrefs.SetFloat("CurrentEndTime", EndTime);

@@ -312,9 +312,9 @@ public class WatcherScript : MonoBehaviour
 	
 	public virtual IEnumerator YieldAndLoadResultScene()
 	{
-			// WaitForSeconds counts scaled time, so multiplying by timeScale keeps the wait near
-			// two real seconds. At scale 0.5 it waits 1 scaled second.
-			yield return new WaitForSeconds(2 * Time.timeScale);
+			// WaitForSeconds counts scaled time, so multiplying by the saved scale keeps the wait
+			// near two real seconds, and a pause holds it. At scale 0.5 it waits 1 scaled second.
+			yield return new WaitForSeconds(2 * TimeScale);
 			PlayerPrefs.SetFloat("CurrentEndTime", EndTime);
 			
 			
