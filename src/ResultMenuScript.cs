@@ -133,9 +133,7 @@ public class ResultMenuScript : MonoBehaviour
 		if (RateApp)
 		{
 			RateAppWindowRect = new Rect(sw / 2f - sw * 0.24f, sh / 2f - sh * 0.3f, sw * 0.48f, sh * 0.5f);
-			// Shares window id 0 with the no-more-mazes window; both can be flagged in the same
-			// frame.
-			RateAppWindowRect = GUI.Window(0, RateAppWindowRect, windowID => DrawRateAppWindow(), string.Empty, SkinRateAppWindow.window);
+			RateAppWindowRect = GUI.Window(1, RateAppWindowRect, windowID => DrawRateAppWindow(), string.Empty, SkinRateAppWindow.window);
 		}
 		if (LoadingScreenOn)
 		{
@@ -156,15 +154,15 @@ public class ResultMenuScript : MonoBehaviour
 		SkinNoMoreMazesWindow.label.padding.left = (int)(NoMoreMazesWindowRect.width * 0.12f);
 		SkinNoMoreMazesWindow.label.padding.right = (int)(NoMoreMazesWindowRect.width * 0.12f);
 		SkinNoMoreMazesWindow.label.fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler);
-		// The dialog has content only in the free build; otherwise it draws an empty window.
+		// The message is shown only in the free build; the OK button closes the window in either.
 		if (MainMenuScript.FreeOrFullVersion == MainMenuScript.FREE)
 		{
 			string text = "You have completed all the mazes!";
 			GUI.Label(new Rect(0f, NoMoreMazesWindowRect.height * 0.08f, NoMoreMazesWindowRect.width, NoMoreMazesWindowRect.height), text, SkinNoMoreMazesWindow.label);
-			if (GUI.Button(new Rect(NoMoreMazesWindowRect.width * 0.5f - NoMoreMazesWindowRect.width * 0.2f / 2f, NoMoreMazesWindowRect.height * 0.65f, NoMoreMazesWindowRect.width * 0.2f, NoMoreMazesWindowRect.height * 0.25f), string.Empty, ButtonNoMoreMazesOkStyle))
-			{
-				NoMoreMazes = false;
-			}
+		}
+		if (GUI.Button(new Rect(NoMoreMazesWindowRect.width * 0.5f - NoMoreMazesWindowRect.width * 0.2f / 2f, NoMoreMazesWindowRect.height * 0.65f, NoMoreMazesWindowRect.width * 0.2f, NoMoreMazesWindowRect.height * 0.25f), string.Empty, ButtonNoMoreMazesOkStyle))
+		{
+			NoMoreMazes = false;
 		}
 	}
 

@@ -128,6 +128,8 @@ public class MenuScreenTests
 		Game.ClickAndDraw("MenuButtonNextStyle");
 		Assert.Equal("Result", Game.Level);
 		Assert.True(Game.Shows("You have completed all the mazes!"));
+		// Passing maze 45 also asks to rate, in a window on top of this one.
+		Game.ClickAndDraw("ButtonRateAppNotNowStyle");
 		Game.ClickAndDraw("ButtonNoMoreMazesOkStyle");
 		Assert.False(Game.Shows("You have completed all the mazes!"));
 	}
