@@ -548,7 +548,9 @@ public class GooglePlusMenuScript : MonoBehaviour {
 		// A finger claims scrolling only if it begins inside a table rect while no other finger
 		// holds the claim. A touch ending or cancelled inside a table rect releases the claim.
 		foreach (Touch ua in Input.touches) {
-			if (AchievementsTableWindowRect.Contains(ua.position)) {
+			// Touch positions count y from the bottom of the screen, GUI rects from the top.
+			Vector2 GuiPosition = new Vector2(ua.position.x, Screen.height - ua.position.y);
+			if (AchievementsTableWindowRect.Contains(GuiPosition)) {
 				if (ua.phase == TouchPhase.Began && ScrollTouchID == -1) {
 					ScrollTouchID = ua.fingerId;
 					ScrollTouchOrigin = ua.position;
@@ -561,9 +563,13 @@ public class GooglePlusMenuScript : MonoBehaviour {
 					// 10. It replaces the previous value rather than adding to it.
 					DragMovement = ua.deltaPosition.y*.5f;
 				}			
+				// A finger held still stops the scroll.
+				if (ua.phase == TouchPhase.Stationary && ua.fingerId == ScrollTouchID) {
+					DragMovement = 0;
+				}
 			}
 			
-			if (LeaderboardsTableWindowRect.Contains(ua.position)) {
+			if (LeaderboardsTableWindowRect.Contains(GuiPosition)) {
 				if (ua.phase == TouchPhase.Began && ScrollTouchID == -1) {
 					ScrollTouchID = ua.fingerId;
 					ScrollTouchOrigin = ua.position;
@@ -574,6 +580,9 @@ public class GooglePlusMenuScript : MonoBehaviour {
 				if (ua.phase == TouchPhase.Moved && ua.fingerId == ScrollTouchID) {
 					DragMovement = ua.deltaPosition.y*.5f;
 				}			
+				if (ua.phase == TouchPhase.Stationary && ua.fingerId == ScrollTouchID) {
+					DragMovement = 0;
+				}
 			}
 		}
 		
