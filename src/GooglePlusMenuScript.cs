@@ -695,14 +695,13 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	/// <summary>
 	/// Score loads finish asynchronously, so the table keeps showing the previous list until this
 	/// replaces it wholesale. Setting the flag does not override the achievements section, which
-	/// OnGUI tests first, but it does take precedence over the sign-in section, which is tested
-	/// last.
+	/// OnGUI tests first, and it is left alone while the sign-in section is open.
 	/// </summary>
 	void loadScoresSucceededEvent(List<GPGScore> scores) {
 		Debug.Log("loadScoresSucceededEvent");
 		Prime31.Utils.logObject(scores);
 		// got scores! We'll store them here but it will be up to the queue to actually show them
 		ListOfGPGScores = scores;
-		LeaderboardsButtonIsPressed = true;
+		if (!SignInButtonIsPressed) LeaderboardsButtonIsPressed = true;
 	}
 }
