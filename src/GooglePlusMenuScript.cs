@@ -308,8 +308,8 @@ public class GooglePlusMenuScript : MonoBehaviour {
 		if (GUI.Button(new Rect(sw*0.03f, sh*0.34f, sw*0.37f, sh*0.16f), string.Empty, MenuButtonLeaderboardsStyle)) {
 			AchievementsButtonIsPressed = false;
 			SignInButtonIsPressed = false;
-			// Zero means no leaderboard has been loaded yet, so the first click defaults to
-			// My circles. Later clicks reload whichever type is current. The flag pair (true, false)
+			// Zero means no leaderboard has been loaded yet, so the first click defaults to My
+			// circles. Later clicks reload whichever type is current. The flag pair (true, false)
 			// always goes with the "My circles" label and (false, true) with "Public".
 			if (LOADED_LEADERBOARD_TYPE == 0) {
 				LOADED_LEADERBOARD_TYPE = LEADERBOARD_ISSOCIAL;
