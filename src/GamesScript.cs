@@ -9,7 +9,7 @@ public class GamesScript : MonoBehaviour
     private bool LoadingScreenOn;
     public Texture LoadingScreen;
     private float FontScaleBaseScreenWidth;
-    private float FontSizeBase_MoldPapa;
+    private float FontSizeBase;
     private float FontSizeScaler;
 
     public Texture TextureHeader;

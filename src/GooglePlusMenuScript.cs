@@ -59,7 +59,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	
 	private float ButtonCircleRadius;
 	private float FontScaleBaseScreenWidth;
-	private float FontSizeBase_MoldPapa;
+	private float FontSizeBase;
 	private float FontSizeScaler;
 	
 	// Styles for the menus and buttons
@@ -92,7 +92,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 		sh = Screen.height;
 		ButtonCircleRadius = .1f;
 		FontScaleBaseScreenWidth = 480f;
-		FontSizeBase_MoldPapa = 17f;
+		FontSizeBase = 17f;
 		
 		// if the Screen Width is equal to the "base" screen width...
 		if (sw == 480) { 
@@ -179,16 +179,16 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	
 	void DrawAchievementsProgressWindow () {
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			SkinAchievementsProgress.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinAchievementsProgress.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, 0, AchievementsProgressWindowRect.width, AchievementsProgressWindowRect.height), "Achievements", SkinAchievementsProgress.label);
 			
 		}
 		else if (!PlayGameServices.isSignedIn()) {
-			SkinAchievementsProgress.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinAchievementsProgress.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, 0, AchievementsProgressWindowRect.width, AchievementsProgressWindowRect.height), "Achievements", SkinAchievementsProgress.label);
 		}
 		else {
-			SkinAchievementsProgress.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinAchievementsProgress.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			int TotalAchievementsCount = ListOfGPGAchievements.Count;
 			if (TotalAchievementsCount == 0) {
 				GUI.Label(new Rect(0, 0, AchievementsProgressWindowRect.width, AchievementsProgressWindowRect.height), "Retrieving data...", SkinAchievementsProgress.label);
@@ -220,8 +220,8 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	}
 	
 	void DrawAchievementsTableWindow () {
-		int FontSizeAchievementsTable = (int)(FontSizeBase_MoldPapa*FontSizeScaler*1f);
-		int FontSizeAchievementsSubtable = (int)(FontSizeBase_MoldPapa*FontSizeScaler*.8f);
+		int FontSizeAchievementsTable = (int)(FontSizeBase*FontSizeScaler*1f);
+		int FontSizeAchievementsSubtable = (int)(FontSizeBase*FontSizeScaler*.8f);
 		float BufferBetweenEachLabel = (AchievementsTableWindowRect.height*2/100); // <-- The space between each achievement
 		float AchievementTitleH = FontSizeAchievementsTable*1.2f; // Height of the row representing the Achievement Title
 		float AchievementDescriptionH = FontSizeAchievementsSubtable*1.2f; // Height of the row representing the Achievement Description
@@ -332,11 +332,11 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	
 	void DrawLeaderboardsMenuWindow () {
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "Leaderboards", SkinLeaderboardsMenu.label);
 		}
 		else if (!PlayGameServices.isSignedIn()) {
-			SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "Leaderboards", SkinLeaderboardsMenu.label);
 		}
 		else {
@@ -363,11 +363,11 @@ public class GooglePlusMenuScript : MonoBehaviour {
 			}
 			
 			if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_ISSOCIAL) {
-				SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+				SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 				GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "My circles", SkinLeaderboardsMenu.label);
 			}
 			else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW) {
-				SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+				SkinLeaderboardsMenu.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 				GUI.Label(new Rect(0, 0, LeaderboardsMenuWindowRect.width, LeaderboardsMenuWindowRect.height), "Public", SkinLeaderboardsMenu.label);
 			}
 		}
@@ -382,7 +382,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	
 	void DrawLeaderboardsTableWindow () {
 
-		int FontSizeLeaderboardsTable = (int)(FontSizeBase_MoldPapa*FontSizeScaler*1f);
+		int FontSizeLeaderboardsTable = (int)(FontSizeBase*FontSizeScaler*1f);
 		float BufferBetweenEachLabel = (LeaderboardsTableWindowRect.height*2/100); // <-- The space between each score
 		float ScoreTitleH = FontSizeLeaderboardsTable*1.2f; // Height of the row representing the score
 		
@@ -467,15 +467,15 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	
 	void DrawSignOutHeaderWindow () {
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, 0, SignOutHeaderWindowRect.width, SignOutHeaderWindowRect.height), "No connection.", SkinSignOutHeader.label);
 		}
 		else if (!PlayGameServices.isSignedIn()) {
-			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, 0, SignOutHeaderWindowRect.width, SignOutHeaderWindowRect.height), "Not signed in.", SkinSignOutHeader.label);
 		}
 		else {
-			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			// The player's name is read from the plugin on every GUI call rather than cached.
 			var nameOfLocalPlayer = PlayGameServices.getLocalPlayerInfo().name;
 			GUI.Label(new Rect(0, 0, SignOutHeaderWindowRect.width, SignOutHeaderWindowRect.height), nameOfLocalPlayer, SkinSignOutHeader.label);
@@ -494,13 +494,13 @@ public class GooglePlusMenuScript : MonoBehaviour {
 		SkinSignOutTable.label.alignment = TextAnchor.UpperLeft;
 		SkinSignOutTable.label.padding.right = (int)0;
 		SkinSignOutTable.label.padding.left = (int)(SignOutTableWindowRect.width*.1f);
-		SkinSignOutTable.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+		SkinSignOutTable.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
-			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, (SignOutTableWindowRect.height*.08f), SignOutTableWindowRect.width, SignOutTableWindowRect.height), "Could not connect to the Internet.", SkinSignOutTable.label);
 		}
 		else if (!PlayGameServices.isSignedIn()) {
-			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase_MoldPapa*FontSizeScaler);
+			SkinSignOutHeader.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 			GUI.Label(new Rect(0, (SignOutTableWindowRect.height*.08f), SignOutTableWindowRect.width, SignOutTableWindowRect.height), "You are not signed in Google+.", SkinSignOutTable.label);
 
 			// In the sign in case:

@@ -38,7 +38,7 @@ public class MainMenuScript : MonoBehaviour
 	private string	SuggestedMazeToPlay;
 
     private float FontScaleBaseScreenWidth;
-    private float FontSizeBase_MoldPapa;
+    private float FontSizeBase;
     private float FontSizeScaler;
 	
 
@@ -60,14 +60,14 @@ public void OnGUI()
 
 
         FontScaleBaseScreenWidth			= 480;
-        FontSizeBase_MoldPapa				= 17;
+        FontSizeBase				= 17;
 		
         // Font size scales with screen width. At 960 wide the scaler is 960/480*0.9 = 1.8, which
         // gives (int)(17*1.8) = 30.
         if (sw ==   480) 	FontSizeScaler	= 1.0f;
 		else				FontSizeScaler 	= sw / FontScaleBaseScreenWidth * 0.9f;
 		
-		int FontSize = (int) (FontSizeBase_MoldPapa * FontSizeScaler * 1.0f);
+		int FontSize = (int) (FontSizeBase * FontSizeScaler * 1.0f);
 		MenuLabelCreditsStyle.fontSize = FontSize;
 		
 
@@ -147,7 +147,7 @@ public void OnGUI()
 		SkinCreditsWindow.label.padding.top		= (int)(CreditsWindowRect.width * 0.03f);
 		SkinCreditsWindow.label.padding.left	= (int)(CreditsWindowRect.width * 0.10f);
 		SkinCreditsWindow.label.padding.right	= (int)(CreditsWindowRect.width * 0.12f);
-		SkinCreditsWindow.label.fontSize		= (int)(FontSizeBase_MoldPapa * FontSizeScaler);
+		SkinCreditsWindow.label.fontSize		= (int)(FontSizeBase * FontSizeScaler);
 	
 		string CreditsLabelText;
 		

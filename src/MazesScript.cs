@@ -47,7 +47,7 @@ public class MazesScript : MonoBehaviour
 
 	private float FontScaleBaseScreenWidth;
 
-	private float FontSizeBase_MoldPapa;
+	private float FontSizeBase;
 
 	private float FontSizeScaler;
 
@@ -100,7 +100,7 @@ public class MazesScript : MonoBehaviour
 		// Font sizes are tuned for a 480-pixel-wide screen; other widths scale by width/480 times
 		// 0.9, e.g. 960 wide gives 1.8 and a 27-point font from base 15.
 		FontScaleBaseScreenWidth = 480f;
-		FontSizeBase_MoldPapa = 15f;
+		FontSizeBase = 15f;
 		// Exactly 480 uses 1 rather than 0.9, so a 480-wide screen is not shrunk.
 		if (sw == 480f)
 		{
@@ -110,8 +110,8 @@ public class MazesScript : MonoBehaviour
 		{
 			FontSizeScaler = sw / FontScaleBaseScreenWidth * 0.9f;
 		}
-		MenuLabelMazeStyle.fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler);
-		MenuButtonMazeStyle.fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler);
+		MenuLabelMazeStyle.fontSize = (int)(FontSizeBase * FontSizeScaler);
+		MenuButtonMazeStyle.fontSize = (int)(FontSizeBase * FontSizeScaler);
 		ContentOffsetBaseX = 10f;
 		ContentOffsetBaseY = 10f;
 		// Content offset is rescaled every frame from the same base of 10, so it does not grow
@@ -263,7 +263,7 @@ public class MazesScript : MonoBehaviour
 		SkinNoticeWindow.label.padding.top = (int)(NoticeWindowRect.width * 0.03f);
 		SkinNoticeWindow.label.padding.left = (int)(NoticeWindowRect.width * 0.12f);
 		SkinNoticeWindow.label.padding.right = (int)(NoticeWindowRect.width * 0.12f);
-		SkinNoticeWindow.label.fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler);
+		SkinNoticeWindow.label.fontSize = (int)(FontSizeBase * FontSizeScaler);
 		string text = "You need to complete all the previous mazes before to play this one.";
 		GUI.Label(new Rect(0f, NoticeWindowRect.height * 0.08f, NoticeWindowRect.width, NoticeWindowRect.height), text, SkinNoticeWindow.label);
 		if (GUI.Button(new Rect(NoticeWindowRect.width * 0.5f - NoticeWindowRect.width * 0.2f / 2f, NoticeWindowRect.height * 0.65f, NoticeWindowRect.width * 0.2f, NoticeWindowRect.height * 0.25f), string.Empty, ButtonNoticeOkStyle))

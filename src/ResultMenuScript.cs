@@ -42,7 +42,7 @@ public class ResultMenuScript : MonoBehaviour
 
 	private float FontScaleBaseScreenWidth;
 
-	private float FontSizeBase_MoldPapa;
+	private float FontSizeBase;
 
 	private float FontSizeScaler;
 
@@ -81,7 +81,7 @@ public class ResultMenuScript : MonoBehaviour
 		sh = (float)Screen.height;
 		GUI.DrawTexture(new Rect(sw * 0.17f, sh * 0f, sw * 0.65f, sh * 0.55f), LabelCongratulations, ScaleMode.ScaleToFit, true, 0f);
 		FontScaleBaseScreenWidth = 480f;
-		FontSizeBase_MoldPapa = 17f;
+		FontSizeBase = 17f;
 		if (sw == 480f)
 		{
 			FontSizeScaler = 1f;
@@ -90,7 +90,7 @@ public class ResultMenuScript : MonoBehaviour
 		{
 			FontSizeScaler = sw / FontScaleBaseScreenWidth * 0.9f;
 		}
-		int fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler * 1f);
+		int fontSize = (int)(FontSizeBase * FontSizeScaler * 1f);
 		MenuLabelStyle.fontSize = fontSize;
 		GUI.Label(new Rect(sw * 0.365f, sh * 0.41f, sw * 0.6f, sh * 0.5f), "You have complited level " + LatestMazePlayed + "." + "\nIt took " + CurrentEndTime.ToString("F2") + " seconds.", MenuLabelStyle);
 		// Falls back to this run's time when no record is stored, so the line always shows a
@@ -153,7 +153,7 @@ public class ResultMenuScript : MonoBehaviour
 		SkinNoMoreMazesWindow.label.padding.top = (int)(NoMoreMazesWindowRect.width * 0.03f);
 		SkinNoMoreMazesWindow.label.padding.left = (int)(NoMoreMazesWindowRect.width * 0.12f);
 		SkinNoMoreMazesWindow.label.padding.right = (int)(NoMoreMazesWindowRect.width * 0.12f);
-		SkinNoMoreMazesWindow.label.fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler);
+		SkinNoMoreMazesWindow.label.fontSize = (int)(FontSizeBase * FontSizeScaler);
 		// The message is shown only in the free build; the OK button closes the window in either.
 		if (MainMenuScript.FreeOrFullVersion == MainMenuScript.FREE)
 		{
@@ -171,7 +171,7 @@ public class ResultMenuScript : MonoBehaviour
 	{
 		SkinRateAppWindow.label.alignment = TextAnchor.UpperCenter;
 		SkinRateAppWindow.label.padding.top = (int)(RateAppWindowRect.width * 0.04f);
-		SkinRateAppWindow.label.fontSize = (int)(FontSizeBase_MoldPapa * FontSizeScaler);
+		SkinRateAppWindow.label.fontSize = (int)(FontSizeBase * FontSizeScaler);
 		string text = "If you like the game, please rate it!";
 		GUI.Label(new Rect(0f, RateAppWindowRect.height * 0.08f, RateAppWindowRect.width, RateAppWindowRect.height), text, SkinRateAppWindow.label);
 		if (GUI.Button(new Rect(RateAppWindowRect.width * 0.5f - RateAppWindowRect.width * 0.28f, RateAppWindowRect.height * 0.6f, RateAppWindowRect.width * 0.28f, RateAppWindowRect.height * 0.25f), string.Empty, ButtonRateAppNotNowStyle))
