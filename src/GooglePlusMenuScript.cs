@@ -547,40 +547,40 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	void Update () {
 		// A finger claims scrolling only if it begins inside a table rect while no other finger
 		// holds the claim. A touch ending or cancelled inside a table rect releases the claim.
-		foreach (Touch ua in Input.touches) {
+		foreach (Touch touch in Input.touches) {
 			// Touch positions count y from the bottom of the screen, GUI rects from the top.
-			Vector2 GuiPosition = new Vector2(ua.position.x, Screen.height - ua.position.y);
+			Vector2 GuiPosition = new Vector2(touch.position.x, Screen.height - touch.position.y);
 			if (AchievementsTableWindowRect.Contains(GuiPosition)) {
-				if (ua.phase == TouchPhase.Began && ScrollTouchID == -1) {
-					ScrollTouchID = ua.fingerId;
-					ScrollTouchOrigin = ua.position;
+				if (touch.phase == TouchPhase.Began && ScrollTouchID == -1) {
+					ScrollTouchID = touch.fingerId;
+					ScrollTouchOrigin = touch.position;
 				}
-				if (ua.phase == TouchPhase.Ended || ua.phase == TouchPhase.Canceled) {
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 					ScrollTouchID = -1; 
 				}
-				if (ua.phase == TouchPhase.Moved && ua.fingerId == ScrollTouchID) {
+				if (touch.phase == TouchPhase.Moved && touch.fingerId == ScrollTouchID) {
 					// The drag is half the finger's movement this frame, so a 20 px move scrolls
 					// 10. It replaces the previous value rather than adding to it.
-					DragMovement = ua.deltaPosition.y*.5f;
+					DragMovement = touch.deltaPosition.y*.5f;
 				}			
 				// A finger held still stops the scroll.
-				if (ua.phase == TouchPhase.Stationary && ua.fingerId == ScrollTouchID) {
+				if (touch.phase == TouchPhase.Stationary && touch.fingerId == ScrollTouchID) {
 					DragMovement = 0;
 				}
 			}
 			
 			if (LeaderboardsTableWindowRect.Contains(GuiPosition)) {
-				if (ua.phase == TouchPhase.Began && ScrollTouchID == -1) {
-					ScrollTouchID = ua.fingerId;
-					ScrollTouchOrigin = ua.position;
+				if (touch.phase == TouchPhase.Began && ScrollTouchID == -1) {
+					ScrollTouchID = touch.fingerId;
+					ScrollTouchOrigin = touch.position;
 				}
-				if (ua.phase == TouchPhase.Ended || ua.phase == TouchPhase.Canceled) {
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 					ScrollTouchID = -1; 
 				}
-				if (ua.phase == TouchPhase.Moved && ua.fingerId == ScrollTouchID) {
-					DragMovement = ua.deltaPosition.y*.5f;
+				if (touch.phase == TouchPhase.Moved && touch.fingerId == ScrollTouchID) {
+					DragMovement = touch.deltaPosition.y*.5f;
 				}			
-				if (ua.phase == TouchPhase.Stationary && ua.fingerId == ScrollTouchID) {
+				if (touch.phase == TouchPhase.Stationary && touch.fingerId == ScrollTouchID) {
 					DragMovement = 0;
 				}
 			}

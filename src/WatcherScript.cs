@@ -227,7 +227,7 @@ public class WatcherScript : MonoBehaviour
 		else if (MainMenuScript.GameIsRunningOnAndroid)
 		{
 			// Any touch counts, so the body runs once per active touch.
-			foreach (Touch ua in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{
 				Time.timeScale = TimeScale;
 				StartTime = Time.time;
