@@ -286,14 +286,14 @@ public class GooglePlusMenuScript : MonoBehaviour {
 				SkinAchievementsTable.label.alignment = TextAnchor.UpperLeft;
 				
 				SkinAchievementsTable.label.padding.left = (int)(AchievementsTableWindowRect.width*.26f);
-				SkinAchievementsTable.label.padding.right = (int)0;
+				SkinAchievementsTable.label.padding.right = 0;
 				SkinAchievementsTable.label.fontSize = FontSizeAchievementsTable;
 				GUI.Label(new Rect(0, Pos*(FontSizeAchievementsTable+FontSizeAchievementsSubtable+BufferBetweenEachLabel), AchievementsTableWindowRect.width, AchievementTitleH), achievementMetadata.name, SkinAchievementsTable.label);
 	
 				SkinAchievementsTable.label.alignment = TextAnchor.UpperLeft;
 				
 				SkinAchievementsTable.label.padding.left = (int)(AchievementsTableWindowRect.width*.26f);
-				SkinAchievementsTable.label.padding.right = (int)0;
+				SkinAchievementsTable.label.padding.right = 0;
 				SkinAchievementsTable.label.fontSize = FontSizeAchievementsSubtable;
 				// The description is placed one title font size below the title, inside the same
 				// row stride as the icon.
@@ -314,9 +314,9 @@ public class GooglePlusMenuScript : MonoBehaviour {
 			if (LOADED_LEADERBOARD_TYPE == 0) {
 				LOADED_LEADERBOARD_TYPE = LEADERBOARD_ISSOCIAL;
 				PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, true, false);
-			} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_ISSOCIAL){ // <--this is outside of the  if (easiest issue) in order to reload the Public Leaderboards when clicking on Leaderboard button
+			} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_ISSOCIAL){
 				PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, true, false);
-			} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW){ // <--this is outside of the  if (easiest issue) in order to reload the Personnal Leaderboards when clicking on Leaderboard button
+			} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW){
 				PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, false, true);
 			}
 			LeaderboardsButtonIsPressed = true;
@@ -347,7 +347,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 				if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_ISSOCIAL) {
 					PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, false, true);
 					LOADED_LEADERBOARD_TYPE = LEADERBOARD_PERSONALWINDOW;
-				} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW){ // <--this is outside of the  if (lesser issue) in order to allow to load the buttons from this point too from the first click.
+				} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW){
 					PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, true, false);
 					LOADED_LEADERBOARD_TYPE = LEADERBOARD_ISSOCIAL;
 				}
@@ -356,7 +356,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 				if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_ISSOCIAL) {
 					PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, false, true);
 					LOADED_LEADERBOARD_TYPE = LEADERBOARD_PERSONALWINDOW;
-				} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW){ // <--this is outside of the  if (lesser issue) in order to allow to load the buttons from this point too from the first click.
+				} else if (LOADED_LEADERBOARD_TYPE == LEADERBOARD_PERSONALWINDOW){
 					PlayGameServices.loadScoresForLeaderboard(LeaderboardTopScore, GPGLeaderboardTimeScope.AllTime, true, false);
 					LOADED_LEADERBOARD_TYPE = LEADERBOARD_ISSOCIAL;
 				}
@@ -440,7 +440,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 				SkinLeaderboardTable.label.padding.left = 0;
 				SkinLeaderboardTable.label.fontSize = FontSizeLeaderboardsTable;
 				// This label is one font size tall rather than ScoreTitleH.
-				GUI.Label(new Rect(0, Pos*(FontSizeLeaderboardsTable+BufferBetweenEachLabel), LeaderboardsTableWindowRect.width, (int)FontSizeLeaderboardsTable), score.formattedScore, SkinLeaderboardTable.label);
+				GUI.Label(new Rect(0, Pos*(FontSizeLeaderboardsTable+BufferBetweenEachLabel), LeaderboardsTableWindowRect.width, FontSizeLeaderboardsTable), score.formattedScore, SkinLeaderboardTable.label);
 				Pos = Pos+1;
 			}
 			GUI.EndScrollView();
@@ -492,7 +492,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 	void DrawSignOutTableWindow () {
 		// In general:
 		SkinSignOutTable.label.alignment = TextAnchor.UpperLeft;
-		SkinSignOutTable.label.padding.right = (int)0;
+		SkinSignOutTable.label.padding.right = 0;
 		SkinSignOutTable.label.padding.left = (int)(SignOutTableWindowRect.width*.1f);
 		SkinSignOutTable.label.fontSize = (int)(FontSizeBase*FontSizeScaler);
 		if (Application.internetReachability == NetworkReachability.NotReachable) {
