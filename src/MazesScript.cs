@@ -67,11 +67,6 @@ public class MazesScript : MonoBehaviour
 
 	public GUIStyle ButtonNoticeOkStyle;
 
-	public MazesScript()
-	{
-	}
-
-	
 	public void Awake()
 	{
 		Rows = 3;
@@ -80,8 +75,7 @@ public class MazesScript : MonoBehaviour
 		AmountOfMazes = MainMenuScript.MazeCount;
 		// Ceiling division of mazes by slide size, e.g. 25 mazes at 12 per slide give 2 full
 		// slides plus 1 partial, so 3 slides. Zero mazes gives zero slides.
-		int num = AmountOfMazes % HowManyMazesInOneSlide;
-		if (num == 0)
+		if (AmountOfMazes % HowManyMazesInOneSlide == 0)
 		{
 			HowManySlides = AmountOfMazes / HowManyMazesInOneSlide;
 		}
@@ -95,8 +89,8 @@ public class MazesScript : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		sw = (float)Screen.width;
-		sh = (float)Screen.height;
+		sw = Screen.width;
+		sh = Screen.height;
 		// Font sizes are tuned for a 480-pixel-wide screen; other widths scale by width/480 times
 		// 0.9, e.g. 960 wide gives 1.8 and a 27-point font from base 15.
 		FontScaleBaseScreenWidth = 480f;
@@ -116,14 +110,12 @@ public class MazesScript : MonoBehaviour
 		ContentOffsetBaseY = 10f;
 		// Content offset is rescaled every frame from the same base of 10, so it does not grow
 		// frame by frame.
-		float r = ContentOffsetBaseX * FontSizeScaler;
 		Vector2 contentOffset = MenuButtonMazeStyle.contentOffset;
-		contentOffset.x = r;
+		contentOffset.x = ContentOffsetBaseX * FontSizeScaler;
 		MenuButtonMazeStyle.contentOffset = contentOffset;
-		float r2 = ContentOffsetBaseY * FontSizeScaler;
-		Vector2 contentOffset2 = MenuButtonMazeStyle.contentOffset;
-		contentOffset2.y = r2;
-		MenuButtonMazeStyle.contentOffset = contentOffset2;
+		contentOffset = MenuButtonMazeStyle.contentOffset;
+		contentOffset.y = ContentOffsetBaseY * FontSizeScaler;
+		MenuButtonMazeStyle.contentOffset = contentOffset;
 		GUI.DrawTexture(new Rect(sw * 0.17f, sh * -0.15f, sw * 0.65f, sh * 0.55f), TextureHeader, ScaleMode.ScaleToFit, true, 0f);
 		for (int i = 0; i < Rows; i++)
 		{
@@ -131,40 +123,40 @@ public class MazesScript : MonoBehaviour
 			{
 				// Maze index across all slides, e.g. slide 1, row 2, column 3 gives 2*4+3+12 = 23,
 				// shown as maze 24.
-				int num = i * Cols + j + SlideNumberShown * HowManyMazesInOneSlide;
+				int mazeIndex = i * Cols + j + SlideNumberShown * HowManyMazesInOneSlide;
 				// Stops this row on the last partial slide; the outer loop still runs, but later
 				// rows start past the count and break at once.
-				if (num >= AmountOfMazes)
+				if (mazeIndex >= AmountOfMazes)
 				{
 					break;
 				}
-				float num2 = 0.16f;
-				float num3 = 0.17f;
-				float num4 = 0.15f;
+				float columnStep = 0.16f;
+				float rowStep = 0.17f;
+				float labelSize = 0.15f;
 				// Progress is stored as a string key and parsed here; "0" means nothing passed
 				// yet.
 				int highestMazePassed = UnityBuiltins.parseInt(PlayerPrefs.GetString("HighestMazePassed", "0"));
-				if (GUI.Button(new Rect(sw * 0.175f + sw * num2 * (float)j, sh * 0.25f + sh * num3 * (float)i, sw * 0.17f, sh * 0.2f), (num + 1).ToString("F0"), MenuButtonMazeStyle))
+				if (GUI.Button(new Rect(sw * 0.175f + sw * columnStep * j, sh * 0.25f + sh * rowStep * i, sw * 0.17f, sh * 0.2f), (mazeIndex + 1).ToString("F0"), MenuButtonMazeStyle))
 				{
 					// With nothing passed only maze 1 is open; otherwise mazes up to
 					// highestMazePassed + 1 are open, e.g. passed 5 opens 1 through 6.
 					if (highestMazePassed == 0)
 					{
-						if (num + 1 == 1)
+						if (mazeIndex + 1 == 1)
 						{
 							LoadingScreenOn = true;
 							// Scene names are the maze numbers as strings, "1", "2" and so on.
-							Application.LoadLevel((num + 1).ToString("F0"));
+							Application.LoadLevel((mazeIndex + 1).ToString("F0"));
 						}
 						else
 						{
 							Notice = true;
 						}
 					}
-					else if (num + 1 <= highestMazePassed + 1)
+					else if (mazeIndex + 1 <= highestMazePassed + 1)
 					{
 						LoadingScreenOn = true;
-						Application.LoadLevel((num + 1).ToString("F0"));
+						Application.LoadLevel((mazeIndex + 1).ToString("F0"));
 					}
 					else
 					{
@@ -173,56 +165,56 @@ public class MazesScript : MonoBehaviour
 				}
 				// 100 is the "no record" sentinel shared with ResultMenuScript, so a real time of
 				// exactly 100 s also shows as n/a.
-				float @float = PlayerPrefs.GetFloat("RecordTime" + (num + 1).ToString("F0"), 100f);
+				float recordTime = PlayerPrefs.GetFloat("RecordTime" + (mazeIndex + 1).ToString("F0"), 100f);
 				string text = null;
-				if (@float == 100f)
+				if (recordTime == 100f)
 				{
 					text = "n/a";
 				}
 				else
 				{
-					text = @float.ToString("F2") + "s";
+					text = recordTime.ToString("F2") + "s";
 				}
-				GUI.Label(new Rect(sw * 0.23f + sw * num2 * (float)j, sh * 0.283f + sh * num3 * (float)i, sw * num4, sh * num4), "Best time:\n" + text, MenuLabelMazeStyle);
+				GUI.Label(new Rect(sw * 0.23f + sw * columnStep * j, sh * 0.283f + sh * rowStep * i, sw * labelSize, sh * labelSize), "Best time:\n" + text, MenuLabelMazeStyle);
 			}
 		}
-		float num5 = 0.035f;
-		float num6 = 0.425f;
-		float num7 = 0.845f;
-		float num8 = 0.425f;
-		float num9 = 0.12f;
-		float num10 = 0.19f;
+		float leftArrowX = 0.035f;
+		float leftArrowY = 0.425f;
+		float rightArrowX = 0.845f;
+		float rightArrowY = 0.425f;
+		float arrowWidth = 0.12f;
+		float arrowHeight = 0.19f;
 		// The left arrow is gray on the first slide and the right arrow on the last. With a single
 		// slide the first branch wins, so the right arrow still advances to a slide with no
 		// buttons.
 		if (SlideNumberShown == 0)
 		{
-			if (GUI.Button(new Rect(sw * num5, sh * num6, sw * num9, sh * num10), string.Empty, MenuButtonLeftGrayStyle))
+			if (GUI.Button(new Rect(sw * leftArrowX, sh * leftArrowY, sw * arrowWidth, sh * arrowHeight), string.Empty, MenuButtonLeftGrayStyle))
 			{
 			}
-			if (GUI.Button(new Rect(sw * num7, sh * num8, sw * num9, sh * num10), string.Empty, MenuButtonRightStyle))
+			if (GUI.Button(new Rect(sw * rightArrowX, sh * rightArrowY, sw * arrowWidth, sh * arrowHeight), string.Empty, MenuButtonRightStyle))
 			{
 				SlideNumberShown++;
 			}
 		}
 		else if (SlideNumberShown > 0 && SlideNumberShown < HowManySlides - 1)
 		{
-			if (GUI.Button(new Rect(sw * num5, sh * num6, sw * num9, sh * num10), string.Empty, MenuButtonLeftStyle))
+			if (GUI.Button(new Rect(sw * leftArrowX, sh * leftArrowY, sw * arrowWidth, sh * arrowHeight), string.Empty, MenuButtonLeftStyle))
 			{
 				SlideNumberShown--;
 			}
-			if (GUI.Button(new Rect(sw * num7, sh * num8, sw * num9, sh * num10), string.Empty, MenuButtonRightStyle))
+			if (GUI.Button(new Rect(sw * rightArrowX, sh * rightArrowY, sw * arrowWidth, sh * arrowHeight), string.Empty, MenuButtonRightStyle))
 			{
 				SlideNumberShown++;
 			}
 		}
 		else if (SlideNumberShown == HowManySlides - 1)
 		{
-			if (GUI.Button(new Rect(sw * num5, sh * num6, sw * num9, sh * num10), string.Empty, MenuButtonLeftStyle))
+			if (GUI.Button(new Rect(sw * leftArrowX, sh * leftArrowY, sw * arrowWidth, sh * arrowHeight), string.Empty, MenuButtonLeftStyle))
 			{
 				SlideNumberShown--;
 			}
-			if (GUI.Button(new Rect(sw * num7, sh * num8, sw * num9, sh * num10), string.Empty, MenuButtonRightGrayStyle))
+			if (GUI.Button(new Rect(sw * rightArrowX, sh * rightArrowY, sw * arrowWidth, sh * arrowHeight), string.Empty, MenuButtonRightGrayStyle))
 			{
 			}
 		}
@@ -243,7 +235,7 @@ public class MazesScript : MonoBehaviour
 		if (LoadingScreenOn)
 		{
 			GUI.depth = -10;
-			GUI.Box(new Rect((float)((Screen.width - LoadingScreen.width) / 2), (float)((Screen.height - LoadingScreen.height) / 2), (float)LoadingScreen.width, (float)LoadingScreen.height), LoadingScreen);
+			GUI.Box(new Rect((Screen.width - LoadingScreen.width) / 2, (Screen.height - LoadingScreen.height) / 2, LoadingScreen.width, LoadingScreen.height), LoadingScreen);
 		}
 		// Clears the flag once no level is loading, so the image shows only while a load is in
 		// progress.
@@ -270,10 +262,5 @@ public class MazesScript : MonoBehaviour
 		{
 			Notice = false;
 		}
-	}
-
-	
-	public virtual void Main()
-	{
 	}
 }

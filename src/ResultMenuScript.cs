@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
@@ -70,15 +69,10 @@ public class ResultMenuScript : MonoBehaviour
 
 	public AudioSource AudioSourceApplause;
 
-	public ResultMenuScript()
-	{
-	}
-
-	
 	public void OnGUI()
 	{
-		sw = (float)Screen.width;
-		sh = (float)Screen.height;
+		sw = Screen.width;
+		sh = Screen.height;
 		GUI.DrawTexture(new Rect(sw * 0.17f, sh * 0f, sw * 0.65f, sh * 0.55f), LabelCongratulations, ScaleMode.ScaleToFit, true, 0f);
 		FontScaleBaseScreenWidth = 480f;
 		FontSizeBase = 17f;
@@ -99,20 +93,20 @@ public class ResultMenuScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(sw * 0.15f, sh * 0.34f, sw * 0.18f, sh * 0.18f), Star, ScaleMode.ScaleToFit, true, 0f);
 		GUI.DrawTexture(new Rect(sw * 0.14f, sh * 0.5f, sw * 0.12f, sh * 0.12f), Star2, ScaleMode.ScaleToFit, true, 0f);
 		GUI.DrawTexture(new Rect(sw * 0.68f, sh * 0.38f, sw * 0.14f, sh * 0.14f), Star, ScaleMode.ScaleToFit, true, 0f);
-		float num = 0.2f;
-		float num2 = 0.14f;
-		float num3 = 0.7f;
-		if (GUI.Button(new Rect(sw * 0.2f, sh * num3, sw * num, sh * num2), string.Empty, MenuButtonReplayStyle))
+		float buttonWidth = 0.2f;
+		float buttonHeight = 0.14f;
+		float buttonTop = 0.7f;
+		if (GUI.Button(new Rect(sw * 0.2f, sh * buttonTop, sw * buttonWidth, sh * buttonHeight), string.Empty, MenuButtonReplayStyle))
 		{
 			LoadingScreenOn = true;
 			Application.LoadLevel(LatestMazePlayed);
 		}
-		if (GUI.Button(new Rect(sw * 0.4f, sh * num3, sw * num, sh * num2), string.Empty, MenuButtonMainStyle))
+		if (GUI.Button(new Rect(sw * 0.4f, sh * buttonTop, sw * buttonWidth, sh * buttonHeight), string.Empty, MenuButtonMainStyle))
 		{
 			LoadingScreenOn = true;
 			Application.LoadLevel("Main");
 		}
-		if (GUI.Button(new Rect(sw * 0.6f, sh * num3, sw * num, sh * num2), string.Empty, MenuButtonNextStyle))
+		if (GUI.Button(new Rect(sw * 0.6f, sh * buttonTop, sw * buttonWidth, sh * buttonHeight), string.Empty, MenuButtonNextStyle))
 		{
 			// Next loads maze number + 1 only while that stays within MainMenuScript.MazeCount.
 			if (CheckIfThereIsMoreMazes())
@@ -138,7 +132,7 @@ public class ResultMenuScript : MonoBehaviour
 		if (LoadingScreenOn)
 		{
 			GUI.depth = -10;
-			GUI.Box(new Rect((float)((Screen.width - LoadingScreen.width) / 2), (float)((Screen.height - LoadingScreen.height) / 2), (float)LoadingScreen.width, (float)LoadingScreen.height), LoadingScreen);
+			GUI.Box(new Rect((Screen.width - LoadingScreen.width) / 2, (Screen.height - LoadingScreen.height) / 2, LoadingScreen.width, LoadingScreen.height), LoadingScreen);
 		}
 		if (!Application.isLoadingLevel)
 		{
@@ -202,16 +196,16 @@ public class ResultMenuScript : MonoBehaviour
 		// The defaults match the maze picker: 100 means no time, and "1" is the first maze.
 		CurrentEndTime = PlayerPrefs.GetFloat("CurrentEndTime", 100f);
 		LatestMazePlayed = PlayerPrefs.GetString("LatestMazePlayed", "1");
-		int num = UnityBuiltins.parseInt(PlayerPrefs.GetString("HighestMazePassed", "0"));
+		int highestMazePassed = UnityBuiltins.parseInt(PlayerPrefs.GetString("HighestMazePassed", "0"));
 		// Only raises the highest maze passed, so replaying an earlier maze never lowers progress.
-		if (num < UnityBuiltins.parseInt(LatestMazePlayed))
+		if (highestMazePassed < UnityBuiltins.parseInt(LatestMazePlayed))
 		{
 			PlayerPrefs.SetString("HighestMazePassed", LatestMazePlayed);
 		}
-		float @float = PlayerPrefs.GetFloat("RecordTime" + LatestMazePlayed, float.MaxValue);
+		float recordTime = PlayerPrefs.GetFloat("RecordTime" + LatestMazePlayed, float.MaxValue);
 		// Strictly less, so a tie keeps the old record and a missing record is replaced by any
 		// time.
-		if (CurrentEndTime < @float)
+		if (CurrentEndTime < recordTime)
 		{
 			PlayerPrefs.SetFloat("RecordTime" + LatestMazePlayed, CurrentEndTime);
 		}
@@ -227,10 +221,5 @@ public class ResultMenuScript : MonoBehaviour
 		{
 			AudioSourceApplause.Play();
 		}
-	}
-
-	
-	public virtual void Main()
-	{
 	}
 }

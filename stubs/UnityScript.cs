@@ -1,5 +1,5 @@
-// Stand-in for two pieces of Unity's UnityScript and Boo runtime that the scripts name:
-// UnityScript.Lang.UnityBuiltins.parseInt and the namespace Boo.Lang.Runtime. It is not Unity's code.
+// Stand-in for the piece of Unity's UnityScript runtime that the scripts name:
+// UnityScript.Lang.UnityBuiltins.parseInt. It is not Unity's code.
 namespace UnityScript.Lang
 {
 	public static class UnityBuiltins
@@ -10,8 +10,4 @@ namespace UnityScript.Lang
 			return int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
-}
-
-namespace Boo.Lang.Runtime
-{
 }
