@@ -21,7 +21,4 @@ public class BouncerScript : MonoBehaviour
     {
         Bouncer2.transform.localScale = new Vector3(1f, 0.4f, 1f);
     }
-    public virtual void Main()
-    {
-    }
 }

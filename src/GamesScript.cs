@@ -74,8 +74,4 @@ public class GamesScript : MonoBehaviour
         if (Application.isLoadingLevel == false)
             LoadingScreenOn = false;
     }
-
-	public virtual void Main()
-	{
-	}
 }

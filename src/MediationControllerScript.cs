@@ -18,11 +18,6 @@ public class MediationControllerScript : MonoBehaviour
 	[NonSerialized]
 	public static AndroidJavaObject MediationPlugin;
 
-	public MediationControllerScript()
-	{
-	}
-
-	
 	public void Awake()
 	{
 		s_Controller = this;

@@ -47,11 +47,6 @@ public class TwoMarblesScript : MonoBehaviour
 
 	private Vector3 dir;
 
-	public TwoMarblesScript()
-	{
-	}
-
-	
 	public void Awake()
 	{
 		AudioSourceMarbleRolling.Play();
@@ -99,15 +94,15 @@ public class TwoMarblesScript : MonoBehaviour
 			Marble.rigidbody.mass = 3f;
 			// Pulls the marble toward the home hole centre; force grows with distance, so it
 			// settles in the hole.
-			Marble.rigidbody.AddForce(-dir * (float)FixedSpeed / 0.2f * Time.deltaTime);
+			Marble.rigidbody.AddForce(-dir * FixedSpeed / 0.2f * Time.deltaTime);
 		}
-		float num = 0.06f;
+		float marbleDifferenceToShadow = 0.06f;
 		// The shadow follows at +0.06 x and -0.06 z every frame, in every state.
 		Vector3 shadowPosition = MarbleShadow.transform.position;
-		shadowPosition.x = Marble.transform.position.x + num;
+		shadowPosition.x = Marble.transform.position.x + marbleDifferenceToShadow;
 		MarbleShadow.transform.position = shadowPosition;
 		shadowPosition = MarbleShadow.transform.position;
-		shadowPosition.z = Marble.transform.position.z - num;
+		shadowPosition.z = Marble.transform.position.z - marbleDifferenceToShadow;
 		MarbleShadow.transform.position = shadowPosition;
 		Vector3 smoothererPosition = MarbleEdgeSmootherer.transform.position;
 		smoothererPosition.x = Marble.transform.position.x;
@@ -121,13 +116,11 @@ public class TwoMarblesScript : MonoBehaviour
 	public virtual IEnumerator DrawAnimation()
 	{
 		int index = 0;
-		Texture[] sprites = ArrayOfAnimationSprites;
 		// Plays each frame for 0.06 s, e.g. 10 sprites take about 0.6 s, then sets the stopped
 		// flag.
-		int count = sprites.Length;
-		while (index < count)
+		while (index < ArrayOfAnimationSprites.Length)
 		{
-			hole.renderer.material.mainTexture = sprites[index];
+			hole.renderer.material.mainTexture = ArrayOfAnimationSprites[index];
 			yield return new WaitForSeconds(0.06f);
 			index++;
 		}
@@ -147,12 +140,12 @@ public class TwoMarblesScript : MonoBehaviour
 		}
 		if (!MainMenuScript.GameIsRunningOnAndroid)
 		{
-			Marble.transform.rigidbody.AddForce(new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical")) * (float)FixedSpeed * Time.deltaTime);
+			Marble.transform.rigidbody.AddForce(new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical")) * FixedSpeed * Time.deltaTime);
 		}
 		else if (MainMenuScript.GameIsRunningOnAndroid)
 		{
 			// Tilt is scaled 1.8 times harder than keys. Device x and y map to world x and z.
-			Marble.transform.rigidbody.AddForce(new Vector3(Input.acceleration.x, 0f, Input.acceleration.y) * (float)FixedSpeed * 1.8f * Time.deltaTime);
+			Marble.transform.rigidbody.AddForce(new Vector3(Input.acceleration.x, 0f, Input.acceleration.y) * FixedSpeed * 1.8f * Time.deltaTime);
 		}
 	}
 
@@ -187,10 +180,5 @@ public class TwoMarblesScript : MonoBehaviour
 			AudioSourceHitWall.volume = sqrMagnitude / 3f;
 			AudioSourceHitWall.Play();
 		}
-	}
-
-	
-	public virtual void Main()
-	{
 	}
 }
