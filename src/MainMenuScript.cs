@@ -47,7 +47,7 @@ public class MainMenuScript : MonoBehaviour
 	
 	public GUISkin					SkinCreditsWindow;
 	
-	float WOGPlus;
+	float UpperRowOffset;
 	
 
 public void OnGUI()
@@ -56,7 +56,7 @@ public void OnGUI()
 		sh = Screen.height;
 
 
-		WOGPlus = 0.050f;
+		UpperRowOffset = 0.050f;
 
 
         FontScaleBaseScreenWidth			= 480;
@@ -83,9 +83,9 @@ public void OnGUI()
 		// button clears it.
 		if (GUI.Button(new Rect(sw*0.5f-sw*buttonWidth/2, sh*0.28f, sw*buttonWidth, sh*buttonHeight), "", MenuButtonCreditsStyle)) { CreditsButtonIsPressed=true; }
 		
-		// WOGPlus moves Play right and Games left by 5% of the width, pulling the upper row toward
-		// the centre. At 480 wide, Play starts at x = 120+24 = 144.
-		if (GUI.Button(new Rect(sw*0.25f+sw*WOGPlus, sh*0.41f, sw*buttonWidth, sh*buttonHeight), "", MenuButtonPlayStyle))
+		// UpperRowOffset moves Play right and Games left by 5% of the width, pulling the upper row
+		// toward the centre. At 480 wide, Play starts at x = 120+24 = 144.
+		if (GUI.Button(new Rect(sw*0.25f+sw*UpperRowOffset, sh*0.41f, sw*buttonWidth, sh*buttonHeight), "", MenuButtonPlayStyle))
 		{
             LoadingScreenOn=true;	
             Application.LoadLevel(SuggestedMazeToPlay);
@@ -103,7 +103,7 @@ public void OnGUI()
 		
 
 
-		if (GUI.Button(new Rect(sw*0.55f-sw*WOGPlus, sh*0.41f, sw*buttonWidth, sh*buttonHeight), "", MenuButtonGamesStyle))
+		if (GUI.Button(new Rect(sw*0.55f-sw*UpperRowOffset, sh*0.41f, sw*buttonWidth, sh*buttonHeight), "", MenuButtonGamesStyle))
 		{
             LoadingScreenOn=true;	
             Application.LoadLevel("Games");

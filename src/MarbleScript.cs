@@ -62,23 +62,23 @@ public class MarbleScript : MonoBehaviour {
 	private Vector3 MarbleEdgeSmoothererPositionAtStart;
 	private Vector3 MarbleShadowPositionAtStart;
 	
-	// COMPONENT 01
+	// MAIN LIGHT
 	public GameObject	MainLight;
 	
-	// COMPONENT 02
+	// TAP TO START
 	private bool PlayerTappedScreen;
 	public Texture TapTheScreenText;
 	
-	// COMPONENT 03
+	// PAUSE
 	private bool GamePaused;
 	public Texture GamePausedText;
 	
-	// COMPONENT 04
+	// ROUND TIME
 	private float StartTime;
 	private float EndTime;
 	private bool EndTimeIsSet;
 	
-	// COMPONENT 05
+	// LATEST MAZE PLAYED
 	private string LatestMazePlayed;
 	
 	/// <summary>
