@@ -204,7 +204,7 @@ public class GooglePlusMenuScript : MonoBehaviour {
 				}
 				// This branch only runs when the count is above zero, so the division is safe. For
 				// example, 7 unlocked out of 20 gives 35, which is shown as "35.0%    7/20".
-				var ProgressPercentage = (float.Parse(""+UnlockedCount)/TotalAchievementsCount)*100; // It yields a result like: 17.41%
+				var ProgressPercentage = ((float)UnlockedCount/TotalAchievementsCount)*100; // It yields a result like: 17.41%
 				string ProgressPercentageString = ProgressPercentage.ToString("F1")+"%    "; // passes from 17.41 to 17.4%
 				string ProgressCountString = UnlockedCount+"/"+TotalAchievementsCount; // passes from <17,41> to <17/21> for example
 				GUI.Label(new Rect(0, 0, AchievementsProgressWindowRect.width, AchievementsProgressWindowRect.height), "Achievement progress     "+ProgressPercentageString+ProgressCountString, SkinAchievementsProgress.label);
